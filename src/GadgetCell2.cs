@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Myapp
+{
+	public partial class GadgetCell2 : ViewCell
+	{
+    }
+}

@@ -1,0 +1,13 @@
+using SQLite.Net;
+
+namespace Myapp
+{
+    /// <summary>
+    /// Each platform supplies the SQLite connection.
+    /// </summary>
+    public interface ISQLite
+    {
+        SQLiteConnection GetConnection();
+    }
+
+}

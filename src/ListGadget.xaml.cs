@@ -1,0 +1,300 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Myapp
+{
+    public partial class ListGadget : ContentPage
+    {
+        /// <summary>
+        /// Full gadget list for the current brand; the search filter always runs against this and
+        /// never against the filtered ItemsSource.
+        /// </summary>
+        IEnumerable<Gadget> dummy;
+
+        /// <summary>
+        /// Gadget last tapped; CallStore passes it on as the DetailStore binding context.
+        /// </summary>
+        Gadget parentItem;
+        Brand brandItem;
+
+        public ListGadget()
+        {
+            InitializeComponent();
+
+            this.Title = "Ujian";
+
+            var cell = new DataTemplate(typeof(GadgetCell));
+            List1.ItemTemplate = cell;
+            List1.HasUnevenRows = true;
+
+            // Only Android gets a fixed row height, scaled by App.PMulti, e.g. 50 * 1.5 gives 75.
+            if (Device.OS == TargetPlatform.Android)
+            {
+                List1.RowHeight = PMultiChange(50);
+            }
+
+            List1.ItemSelected += List1_ItemSelected;
+            Search1.SearchButtonPressed += Search1_SearchButtonPressed;
+            Search1.TextChanged += Search1_TextChanged;
+
+            //Ads
+            if (Myapp.Helpers.Settings.BuyApp.Contains("Buy"))
+            { }
+            else
+            {
+                // With the counter taken modulo 8, an ad shows on the first visit and then on
+                // every eighth, e.g. at values 0, 8 and 16.
+                if (Myapp.Helpers.Settings.ShowAds % 8 == 0)
+                {
+                    DependencyService.Get<IMyadmobinter>().Show();
+                }
+                Myapp.Helpers.Settings.ShowAds++;
+            }
+
+            // On Android and WinPhone the download raises "Status" when it is done, and that event
+            // starts the extraction; other platforms extract right after the awaited download in
+            // GetFile.
+            MessagingCenter.Subscribe<Store, Message>(this, "Status", (sender, message) =>
+            {
+                ExtFile(message.foldername);
+            });
+        }
+
+        /// <summary>
+        /// The binding context must be a Brand, set when the page is created, because OnAppearing
+        /// reads brandItem.brand.
+        /// </summary>
+        protected override void OnBindingContextChanged()
+        {
+            brandItem = (Brand)BindingContext;
+            this.Title = brandItem.description;
+            // Only records newer than the highest stored stamp are asked for; an empty table asks
+            // from stamp 0, which means a full sync.
+            if (App.GadgetDatabase.GetCount() > 0)
+            {
+                int i = App.GadgetDatabase.GetMaxStamp();
+                GetGadget("gadgetq1.php?stamp=" + i);
+            }
+            else
+            {
+                GetGadget("gadgetq1.php?stamp=0");
+            }
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            // CallStore clears this flag, so the ad in OnDisappearing is skipped when leaving for
+            // the store page.
+            Helpers.Settings.ShowMe = true;
+
+            dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+            List1.ItemsSource = dummy;
+        }
+
+        protected override void OnDisappearing()
+        {
+            if (Helpers.Settings.ShowMe)
+            {
+                DependencyService.Get<IMyadmobinter>().ShowMe();
+            }
+            base.OnDisappearing();
+        }
+
+        private void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            parentItem = e.SelectedItem as Gadget;
+            // Stores are synced per brand and gadget pair, starting from that pair's highest
+            // stored stamp. The concatenated brand and gadget name the data folder and archive.
+            if (App.StoreDatabase.GetCountBrand(parentItem.brand, parentItem.gadget) > 0)
+            {
+                int i = App.StoreDatabase.GetMaxStampBrand(parentItem.brand, parentItem.gadget);
+                GetStore("storeq1.php?stamp=" + i + "&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
+            }
+            else
+            {
+                GetStore("storeq1.php?stamp=0&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
+            }
+        }
+
+        private void Search1_SearchButtonPressed(object sender, EventArgs e)
+        {
+
+        }
+
+        private void Search1_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            try
+            {
+                // A null or empty search text throws here, and the catch leaves the last list in
+                // place.
+                List1.ItemsSource = dummy.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
+            }
+            catch (Exception)
+            { }
+        }
+
+        private void CallStore()
+        {
+            Helpers.Settings.ShowMe = false;
+
+            stackLoading.IsVisible = false;
+
+            DetailStore pageToGo = new DetailStore();
+            pageToGo.BindingContext = parentItem;
+            this.Navigation.PushModalAsync(pageToGo);
+        }
+
+        /// <summary>
+        /// Saved rows come back out of the local database, so the list shows old and new data
+        /// together. An empty reply only raises the alert after the list has been refreshed.
+        /// </summary>
+        async void GetGadget(string url)
+        {
+            var webservice = new GadgetWebservice();
+            Indi2.IsRunning = true;
+            Indi2.IsVisible = true;
+            var op = await webservice.GetGadgetJsonAsync(url);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    foreach (var item in op)
+                    {
+                        App.GadgetDatabase.SaveItem(item);
+                    }
+                    dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+                    List1.ItemsSource = dummy;
+                    if (op.Count() < 1)
+                    {
+                        var a = DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
+                    }
+                }
+                catch (Exception)
+                { }
+                Indi2.IsRunning = false;
+                Indi2.IsVisible = false;
+            });
+        }
+
+        /// <summary>
+        /// The flow runs sync, then GetFile, then ExtFile, then CallStore. If the fetch or a save
+        /// throws, GetFile is skipped and the loading overlay stays visible.
+        /// </summary>
+        async void GetStore(string url, string foldername)
+        {
+            var webservice = new StoreWebservice();
+            Indi2.IsRunning = true;
+            Indi2.IsVisible = true;
+            labelLoading.Text = "Updating...";
+            stackLoading.IsVisible = true;
+            var op = await webservice.GetStoreJsonAsync(url);
+            int count = 0;
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    foreach (var item in op)
+                    {
+                        App.StoreDatabase.SaveItem(item);
+                        count++;
+                    }
+                    GetFile(foldername);
+                }
+                catch (Exception)
+                { }
+                Indi2.IsRunning = false;
+                Indi2.IsVisible = false;
+            });
+        }
+
+        /// <summary>
+        /// The download prompt appears only when both the folder path and the archive check pass.
+        /// Every other case goes straight to ExtFile.
+        /// </summary>
+        async void GetFile(string foldername)
+        {
+            // The path check needs a trailing separator, which is a backslash on WinPhone.
+            string temp = foldername + "/";
+            if (Device.OS == TargetPlatform.WinPhone)
+            {
+                temp = foldername + "\\";
+            }
+            string foldername2 = foldername + ".tar.gz";
+            if (DependencyService.Get<IMypath>().CheckFile(temp)) //if file exist
+            {
+                if (DependencyService.Get<IMypath>().CheckFile(foldername2))
+                {
+                    bool answer = await DisplayAlert("Download?", "Would you like to download tryout data", "Yes", "No");
+                    if (answer)
+                    {
+                        var webservice = new StoreWebservice();
+                        labelLoading.Text = "Downloading...";
+                        stackLoading.IsVisible = true;
+                        if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.WinPhone)
+                        {
+                            bool status = await webservice.DownloadAsync(foldername2, new Message(foldername));
+                        }
+                        else
+                        {
+                            bool status = await webservice.DownloadAsync(foldername2);
+                            Device.BeginInvokeOnMainThread(() =>
+                            {
+                                {
+                                    ExtFile(foldername);
+                                }
+                            });
+                        }
+                    }
+                }
+                else
+                {
+                    ExtFile(foldername);
+                }
+            }
+            else
+            {
+                ExtFile(foldername);
+            }
+        }
+
+        /// <summary>
+        /// Extraction happens only when the folder check passes. Either way the flow ends in
+        /// CallStore, which hides the overlay.
+        /// </summary>
+        async void ExtFile(string foldername)
+        {
+            string temp = foldername + "/";
+            if (Device.OS == TargetPlatform.WinPhone)
+            {
+                temp = foldername + "\\";
+            }
+            string foldername2 = foldername + ".tar.gz";
+            if (DependencyService.Get<IMypath>().CheckFile(temp)) //if file exist
+            {
+                var webservice = new StoreWebservice();
+                labelLoading.Text = "Loading...";
+                stackLoading.IsVisible = true;
+                bool status = await webservice.ExtractAsync(foldername2);
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    CallStore();
+                });
+            }
+            else
+            {
+                CallStore();
+            }
+        }
+
+        int PMultiChange(int source)
+        {
+            return (int)(source * App.PMulti);
+        }
+    }
+}
