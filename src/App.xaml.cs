@@ -15,11 +15,18 @@ namespace Myapp
         /// <summary>
         /// Base font sizes; cells pick among these per platform through Device.OnPlatform.
         /// </summary>
-        public static Double FMicro = 16;
-        public static Double FSmall = 14;
-        public static Double FNano = 12;
-        public static Double FPico = 10;
-        public static Double FFemto = 8;
+        public static int FMicro = 16;
+        public static int FSmall = 14;
+        public static int FNano = 12;
+        public static int FPico = 10;
+        public static int FFemto = 8;
+        public static int FMedium = 18;
+        public static int FLarge = 20;
+        /// <summary>
+        /// Screen-dependent sizes and the device maker, set by the platform project before App starts.
+        /// </summary>
+        public static int MenuW1, WebviewW, WebviewH4;
+        public static String DeviceBrand = "";
         /// <summary>
         /// Scale factor for pixel sizes in PMultiChange; at 1.0 sizes pass through, at 1.5 a 70
         /// becomes 105.
@@ -30,6 +37,8 @@ namespace Myapp
         public static RexRepository RexDatabase;
         public static SettingForgetRepository SettingForgetDatabase;
         public static StoreRepository StoreDatabase;
+        public static PesultRepository PesultDatabase;
+        public static AnswerRepository AnswerDatabase;
         public App()
         {
             InitializeComponent();
@@ -109,6 +118,34 @@ namespace Myapp
             set
             {
                 StoreDatabase = value;
+            }
+        }
+
+        public static PesultRepository PesultRepo
+        {
+            get
+            {
+                if (PesultDatabase == null)
+                    PesultDatabase = new PesultRepository(App.FOLDER_DB);
+                return PesultDatabase;
+            }
+            set
+            {
+                PesultDatabase = value;
+            }
+        }
+
+        public static AnswerRepository AnswerRepo
+        {
+            get
+            {
+                if (AnswerDatabase == null)
+                    AnswerDatabase = new AnswerRepository(App.FOLDER_DB);
+                return AnswerDatabase;
+            }
+            set
+            {
+                AnswerDatabase = value;
             }
         }
     }

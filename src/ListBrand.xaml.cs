@@ -30,6 +30,11 @@ namespace Myapp
             List1.ItemSelected += List1_ItemSelected;
             Search1.SearchButtonPressed += Search1_SearchButtonPressed;
             Search1.TextChanged += Search1_TextChanged;
+            ToolbarItems.Add(new ToolbarItem(Myconstants.menu2, null, () => Navigation.PushAsync(new ListBrand2())));
+            ToolbarItems.Add(new ToolbarItem(Myconstants.menu5, null, () => Navigation.PushAsync(new ListPesult())));
+            ToolbarItems.Add(new ToolbarItem(Myconstants.menu9, null, () => Navigation.PushAsync(new ListSearch())));
+            ToolbarItems.Add(new ToolbarItem(Myconstants.menu3, null, () => Navigation.PushAsync(new Myabout())));
+            ToolbarItems.Add(new ToolbarItem(Myconstants.menu4, null, () => Navigation.PushAsync(new Myother())));
             
             // Buyers skip the block entirely, so the ad counter advances only for unpaid users.
             if (Myapp.Helpers.Settings.BuyApp.Contains("Buy"))

@@ -27,7 +27,7 @@ namespace Myapp
 
             this.Title = "Ujian";
 
-            var cell = new DataTemplate(typeof(GadgetCell));
+            var cell = new DataTemplate(typeof(GadgetCell2));
             List1.ItemTemplate = cell;
             List1.HasUnevenRows = true;
 

@@ -97,8 +97,8 @@ namespace Myapp
             Myapp.Helpers.Settings.ShowMe = false;
             Store store = (Store)e.SelectedItem;
             Page page_temp = new DetailStore();
-            (page_temp as DetailStore).BindingContext = store;
-            Navigation.PushAsync(page_temp);
+            (page_temp as DetailStore).BindingContext = App.GadgetDatabase.GetItemsBrandAll(store.brand).First(t => t.gadget == store.gadget);
+            Navigation.PushModalAsync(page_temp);
         }
 
         /// <summary>

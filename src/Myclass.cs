@@ -9,6 +9,18 @@ namespace Myapp
 		public Mylistview ()	{	}
 	}
 
+	#region Webview
+	public class Mywebview:WebView
+	{
+		public Mywebview () {	}
+	}
+
+	public class HtmlView:View
+	{
+		public HtmlView () {	}
+	}
+	#endregion
+
 	#region ButtonRate
 	public class ButtonRate:Button
 	{
