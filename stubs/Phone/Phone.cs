@@ -38,8 +38,8 @@ namespace Stubs
             SetSynchronizationContext(phone);
             Device.PlatformServices = phone;
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(phone);
-            MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, args) => phone.dialogs.Add(args));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, (page, args) => phone.dialogs.Add(args));
+            MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, phone.Open);
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(phone, Page.ActionSheetSignalName, phone.Open);
             lock (notes)
                 notes.Clear();
             return phone;
@@ -120,6 +120,8 @@ namespace Stubs
             clock = end;
         }
 
+        void Open(Page page, object dialog) => dialogs.Add(dialog);
+
         void Answer(string line)
         {
             var dialog = dialogs[0];
@@ -164,6 +166,10 @@ namespace Stubs
                 return;
             shown?.SendDisappearing();
             shown = top;
+            // Pages that navigation let go of are collected, as on a phone, so their
+            // MessagingCenter subscriptions end with them.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             typeof(VisualElement).GetProperty("IsPlatformEnabled").SetValue(top, true);
             top.SendAppearing();
         }
