@@ -29,12 +29,11 @@ namespace Launcher
             App.WebviewH4 = 480;
             App.MenuW1 = 60;
 
-            // A null makes each property open its repository on the new FOLDER_DB.
+            // A null makes each property open its repository on the new FOLDER_DB when it is read,
+            // which fills the App.*Database field that the pages use.
             App.BrandRepo = null; App.GadgetRepo = null; App.RexRepo = null; App.SettingForgetRepo = null;
             App.StoreRepo = null; App.PesultRepo = null; App.AnswerRepo = null;
-            App.BrandDatabase = App.BrandRepo; App.GadgetDatabase = App.GadgetRepo; App.RexDatabase = App.RexRepo;
-            App.SettingForgetDatabase = App.SettingForgetRepo; App.StoreDatabase = App.StoreRepo;
-            App.PesultDatabase = App.PesultRepo; App.AnswerDatabase = App.AnswerRepo;
+            _ = (App.BrandRepo, App.GadgetRepo, App.RexRepo, App.SettingForgetRepo, App.StoreRepo, App.PesultRepo, App.AnswerRepo);
 
             DependencyService.Register<IMypath, Mypath>();
             DependencyService.Register<IMydownload, Mydownload>();
