@@ -27,13 +27,19 @@ namespace Myapp.Tests
             return app;
         }
 
+        /// <summary>Points the app's HTTP proxy at the server, or at a closed local port as if it were stopped.</summary>
         public static void ServerUp(bool up)
         {
-            var closed = new TcpListener(IPAddress.Loopback, 0);
-            closed.Start();
-            var port = ((IPEndPoint)closed.LocalEndpoint).Port;
-            closed.Stop();
-            HttpClient.DefaultProxy = new WebProxy(up ? server.Urls.First() : "http://127.0.0.1:" + port);
+            HttpClient.DefaultProxy = new WebProxy(up ? server.Urls.First() : "http://127.0.0.1:" + ClosedPort());
+        }
+
+        static int ClosedPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public static string NewFolder() => Directory.CreateTempSubdirectory("myapp").FullName;
