@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Myapp;
+using Stubs;
 using Xamarin.Forms;
 
 namespace Launcher
@@ -78,6 +79,29 @@ namespace Launcher
         public void ExtractShow(string filename)
         {
             Extract(filename);
+        }
+    }
+
+    /// <summary>
+    /// What the platform project's custom renderers do for ButtonRate, Myshare and Myinapp,
+    /// joined to each as it is added to the app.
+    /// </summary>
+    public static class Renderers
+    {
+        public static void OnDescendantAdded(object sender, ElementEventArgs e)
+        {
+            switch (e.Element)
+            {
+                case ButtonRate rate:
+                    rate.Clicked += (s, a) => Device.OpenUri(new Uri(App.DeviceBrand.ToLower().Contains(Myconstants.brand_bb) ? Myconstants.url_bb : Myconstants.url_droid));
+                    break;
+                case Myshare share:
+                    share.Appearing += (s, a) => { Phone.Share(Myconstants.status_droid + " " + Myconstants.link_droid); share.Navigation.PopAsync(); };
+                    break;
+                case Myinapp inapp:
+                    inapp.Appearing += (s, a) => { DependencyService.Get<IMyinapp>().BuyMe(); inapp.Navigation.PopAsync(); };
+                    break;
+            }
         }
     }
 }

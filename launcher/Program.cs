@@ -43,6 +43,7 @@ namespace Launcher
             DependencyService.Register<IGAService, AnalyticsStandIn>();
 
             app = new App();
+            app.DescendantAdded += Renderers.OnDescendantAdded;
             return phone;
         }
     }

@@ -93,12 +93,12 @@ namespace Myapp
 
         void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            // Stops the leave-page ad from firing when navigating forward to the detail page.
+            // Stops the leave-page ad from firing when navigating forward to the package's exam list.
             Myapp.Helpers.Settings.ShowMe = false;
             Store store = (Store)e.SelectedItem;
-            Page page_temp = new DetailStore();
-            (page_temp as DetailStore).BindingContext = App.GadgetDatabase.GetItemsBrandAll(store.brand).First(t => t.gadget == store.gadget);
-            Navigation.PushModalAsync(page_temp);
+            Page page_temp = new ListGadget();
+            (page_temp as ListGadget).BindingContext = App.BrandDatabase.GetGroupbyBrandAll().First(t => t.brand == store.brand);
+            Navigation.PushAsync(page_temp);
         }
 
         /// <summary>

@@ -51,12 +51,10 @@ namespace Myapp.Tests
         }
 
         [Fact]
-        public void Cek_Source_finds_questions_on_the_server_and_opens_their_exam()
+        public void Cek_Source_finds_questions_on_the_server_and_opens_their_exam_through_its_package()
         {
+            // A fresh folder: no exam was opened before.
             var phone = Harness.Start(out _);
-            phone.OpenExam(2, 1);
-            phone.Type("press Selesai", "OK", "back");
-
             var screen = phone.Type("press Cek Source", "type pu", "search");
             Assert.Contains("=== Pencarian ===", screen);
             Assert.Contains("4. 4. Lagu kebangsaan", screen);
@@ -65,26 +63,31 @@ namespace Myapp.Tests
             Assert.DoesNotContain("1. 1.", phone.Do("type tpa"));
 
             screen = phone.Type("type pu", "tap 1");
+            Assert.Contains("=== Paket Tryout POLRI ===", screen);
+            Assert.Contains("1. Pengetahuan Umum 1 | 60 menit", screen);
+            screen = phone.Type("tap 1", "Yes");
             Assert.Contains("Soal 1/4", screen);
             Assert.Contains("1:0:0", screen);
             Assert.Contains("polripu101.png", screen);
-            Assert.Contains("=== Pencarian ===", phone.Type("press Selesai", "OK"));
+            Assert.Contains("=== Pencarian ===", phone.Type("press Selesai", "OK", "back"));
         }
 
         [Fact]
-        public void About_offers_remove_ads_and_share_and_nothing_becomes_paid()
+        public void About_rates_shares_and_hands_the_purchase_to_billing_and_nothing_becomes_paid()
         {
             var phone = Harness.Start(out _);
-            var screen = phone.Do("press About");
-            Assert.Contains("About this app", screen);
-            Assert.Contains("[Share]", screen);
-            Assert.Contains("[Remove Ads]", screen);
-            // The purchase page and the share page stand in front of About.
-            Assert.DoesNotContain("About this app", phone.Do("press Remove Ads"));
-            Assert.Contains("About this app", phone.Do("back"));
+            Assert.Contains("[Share]", phone.Do("press About"));
+            var screen = phone.Do("press Rate This App");
+            Assert.Contains("open: market://details?id=com.lanvalor.tryoutpolri", screen);
+            Assert.Contains("=== About ===", screen);
+            screen = phone.Do("press Share");
+            Assert.Contains("[share] " + Myconstants.status_droid + " " + Myconstants.link_droid, screen);
+            Assert.Contains("=== About ===", screen);
+            screen = phone.Do("press Remove Ads");
+            Assert.Contains("[billing] purchase not completed: unpaid", screen);
+            Assert.Contains("=== About ===", screen);
             Assert.Equal("", Settings.BuyApp);
-            Assert.DoesNotContain("About this app", phone.Do("press Share"));
-            phone.Type("back", "back");
+            phone.Do("back");
             // About was the second page counted; the eighth after the first still shows an ad.
             for (int n = 0; n < 7; n++)
                 screen = phone.Do("press Others") + phone.Do("back");
@@ -94,6 +97,7 @@ namespace Myapp.Tests
             screen = phone.Do("press About");
             Assert.DoesNotContain("[Share]", screen);
             Assert.DoesNotContain("[Remove Ads]", screen);
+            Assert.Contains("open: appworld://content/59984889", phone.Do("press Rate This App"));
         }
 
         [Fact]

@@ -52,6 +52,9 @@ namespace Stubs
                 notes.AppendLine(line);
         }
 
+        /// <summary>The phone's share: the text that would go to the app the user picks.</summary>
+        public static void Share(string text) => Note("[share] " + text);
+
         /// <summary>Starts the app and returns the first screen.</summary>
         public string Show(Application application)
         {
@@ -172,6 +175,8 @@ namespace Stubs
             GC.WaitForPendingFinalizers();
             typeof(VisualElement).GetProperty("IsPlatformEnabled").SetValue(top, true);
             top.SendAppearing();
+            // A page may move on as it appears, as a share page hands over and closes.
+            ShowTopPage();
         }
 
         IEnumerable<ToolbarItem> Toolbar()
@@ -275,7 +280,7 @@ namespace Stubs
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(0, 0));
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new HttpClient().GetStreamAsync(uri, cancellationToken);
         public IIsolatedStorageFile GetUserStoreForApplication() => null;
-        public void OpenUriAction(Uri uri) => Note("open: " + uri);
+        public void OpenUriAction(Uri uri) => Note("open: " + uri.OriginalString);
         public void QuitApplication() => Note("quit");
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
 
