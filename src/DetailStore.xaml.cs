@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xamarin.Forms;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
@@ -183,8 +184,8 @@ namespace Myapp
             myStore = App.StoreDatabase.GetItemsKeyon(parentItem.brand, parentItem.gadget);
 
             // The timer ticks once a second and stops itself only when countTimer reaches 0.
-            // Setting countTimer to 0 elsewhere ends it on the next tick. Each binding-context
-            // change starts another timer.
+            // Setting countTimer to 0 elsewhere (Selesai, or the page closing) ends it on the next
+            // tick. Each binding-context change starts another timer.
             Device.StartTimer(new TimeSpan(0, 0, 1), () =>
             {
                 if (countTimer == 0)
@@ -217,6 +218,12 @@ namespace Myapp
             if (Helpers.Settings.ShowMe)
             {
                 DependencyService.Get<IMyadmobinter>().ShowMe();
+            }
+            // A page closed, not only covered by Daftar, stops its countdown and its "Order" messages.
+            if (!Navigation.ModalStack.Contains(this))
+            {
+                countTimer = 0;
+                MessagingCenter.Unsubscribe<ListStore, int>(this, "Order");
             }
             base.OnDisappearing();
         }

@@ -213,6 +213,9 @@ namespace Myapp
 			{
 				DependencyService.Get<IMyadmobinter>().ShowMe();
 			}
+			// A page closed, not only covered by a modal page, no longer answers "Order".
+			if (!Navigation.ModalStack.Contains(this))
+				MessagingCenter.Unsubscribe<ListStore, int>(this, "Order");
 			base.OnDisappearing();
 		}
 

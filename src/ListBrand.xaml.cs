@@ -110,9 +110,9 @@ namespace Myapp
                     dummy = App.BrandDatabase.GetGroupbyBrandAll();
                     List1.ItemsSource = dummy;
 
-                    // An empty incremental result (nothing newer than the stamp) also brings up
-                    // this alert even though cached data is listed.
-                    if (result.Count() < 1)
+                    // The alert shows only when nothing is listed, not when an incremental
+                    // result is empty (nothing newer than the stamp) while cached data is listed.
+                    if (dummy.Count() < 1)
                     {
                         DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }

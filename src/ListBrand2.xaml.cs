@@ -123,9 +123,9 @@ namespace Myapp
                 }
                 dummy = App.BrandDatabase.GetGroupbyBrandAll();
                 List1.ItemsSource = dummy;
-                // The alert is awaited by no one; it only informs that the service returned no new
-                // packages, while stored ones stay listed.
-                if (brand_arr.Count() < 1)
+                // The alert is awaited by no one; it only informs that no packages are listed,
+                // stored or new.
+                if (dummy.Count() < 1)
                {
                             var x = DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                         

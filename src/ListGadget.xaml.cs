@@ -103,11 +103,17 @@ namespace Myapp
             {
                 DependencyService.Get<IMyadmobinter>().ShowMe();
             }
+            // A page taken off the navigation stack no longer answers "Status".
+            if (!Navigation.NavigationStack.Contains(this))
+                MessagingCenter.Unsubscribe<Store, Message>(this, "Status");
             base.OnDisappearing();
         }
 
         private void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            // The selection is cleared below so that the same exam can be tapped again.
+            if (e.SelectedItem == null)
+                return;
             parentItem = e.SelectedItem as Gadget;
             // Stores are synced per brand and gadget pair, starting from that pair's highest
             // stored stamp. The concatenated brand and gadget name the data folder and archive.
@@ -120,6 +126,7 @@ namespace Myapp
             {
                 GetStore("storeq1.php?stamp=0&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
             }
+            List1.SelectedItem = null;
         }
 
         private void Search1_SearchButtonPressed(object sender, EventArgs e)
@@ -152,7 +159,7 @@ namespace Myapp
 
         /// <summary>
         /// Saved rows come back out of the local database, so the list shows old and new data
-        /// together. An empty reply only raises the alert after the list has been refreshed.
+        /// together. The alert is raised only when the refreshed list is empty.
         /// </summary>
         async void GetGadget(string url)
         {
@@ -170,7 +177,7 @@ namespace Myapp
                     }
                     dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
                     List1.ItemsSource = dummy;
-                    if (op.Count() < 1)
+                    if (dummy.Count() < 1)
                     {
                         var a = DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
@@ -184,7 +191,7 @@ namespace Myapp
 
         /// <summary>
         /// The flow runs sync, then GetFile, then ExtFile, then CallStore. If the fetch or a save
-        /// throws, GetFile is skipped and the loading overlay stays visible.
+        /// throws, GetFile is skipped and the loading overlay is hidden.
         /// </summary>
         async void GetStore(string url, string foldername)
         {
@@ -207,7 +214,7 @@ namespace Myapp
                     GetFile(foldername);
                 }
                 catch (Exception)
-                { }
+                { stackLoading.IsVisible = false; }
                 Indi2.IsRunning = false;
                 Indi2.IsVisible = false;
             });
@@ -250,6 +257,10 @@ namespace Myapp
                                 }
                             });
                         }
+                    }
+                    else
+                    {
+                        stackLoading.IsVisible = false;
                     }
                 }
                 else

@@ -96,12 +96,18 @@ namespace Myapp
             {
                 DependencyService.Get<IMyadmobinter>().ShowMe();
             }
+            // A page taken off the navigation stack no longer answers "Status".
+            if (!Navigation.NavigationStack.Contains(this))
+                MessagingCenter.Unsubscribe<Store, Message>(this, "Status");
             base.OnDisappearing();
 
         }
 
         private void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            // The selection is cleared below so that the same exam can be tapped again.
+            if (e.SelectedItem == null)
+                return;
 
             parentItem = (Gadget)e.SelectedItem;
 
@@ -118,6 +124,7 @@ namespace Myapp
             {
                 GetStore("storeq1.php?stamp=0" + "&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
             }
+            List1.SelectedItem = null;
 
         }
 
@@ -174,9 +181,8 @@ namespace Myapp
                         this.dummy = App.GadgetDatabase.GetItemsBrandAll(this.brandItem.brand);
                         List1.ItemsSource = this.dummy;
 
-                        // The empty-data alert fires only when the service sent no new rows, even
-                        // if older rows are already shown.
-                        if (gadgetList.Count() < 1)
+                        // The empty-data alert fires only when no rows are shown.
+                        if (this.dummy.Count() < 1)
                         {
                             DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                         }
@@ -212,11 +218,12 @@ namespace Myapp
                     }
 
                     // The archive step runs only after every store row has been saved, and is
-                    // skipped if saving throws.
+                    // skipped if saving throws, which hides the loading overlay.
                     GetFile(foldername);
                 }
                 catch (Exception)
                 {
+                    stackLoading.IsVisible = false;
                 }
 
                 Indi2.IsRunning = false;
@@ -269,6 +276,10 @@ namespace Myapp
                             });
 
                         }
+                    }
+                    else
+                    {
+                        stackLoading.IsVisible = false;
                     }
                 }
                 else

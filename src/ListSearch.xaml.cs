@@ -60,15 +60,14 @@ namespace Myapp
             base.OnDisappearing();
         }
         /// <summary>
-        /// Search text is appended to the query string as is, without encoding, so spaces or &amp;
-        /// in it change the request.
+        /// Search text is URL-encoded into the query string, so spaces or &amp; in it stay part of it.
         /// </summary>
         async void GetStore(String search)
         {
             StoreWebservice sl = new StoreWebservice();
             Indi2.IsRunning = true; Indi2.IsVisible = true;
 
-            Store[] result = await sl.GetStoreJsonAsync("storeq1.php?order=1&gadget=" + search);
+            Store[] result = await sl.GetStoreJsonAsync("storeq1.php?order=1&gadget=" + System.Net.WebUtility.UrlEncode(search));
             
             Device.BeginInvokeOnMainThread(() =>
             {
@@ -93,12 +92,16 @@ namespace Myapp
 
         void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            // The selection is cleared below so that the same result can be tapped again.
+            if (e.SelectedItem == null)
+                return;
             // Stops the leave-page ad from firing when navigating forward to the package's exam list.
             Myapp.Helpers.Settings.ShowMe = false;
             Store store = (Store)e.SelectedItem;
             Page page_temp = new ListGadget();
             (page_temp as ListGadget).BindingContext = App.BrandDatabase.GetGroupbyBrandAll().First(t => t.brand == store.brand);
             Navigation.PushAsync(page_temp);
+            List1.SelectedItem = null;
         }
 
         /// <summary>

@@ -36,10 +36,10 @@ namespace Myapp
             base.OnBindingContextChanged();
             // An exception in the try, such as a null link, leaves the default background.
             Store store = (Store)BindingContext;
+            // A cell can be reused for another store, so the highlight of the last one is cleared.
+            this.View.BackgroundColor = Color.Default;
             try
             {
-                // A cell can be reused for another store, and nothing here resets the background,
-                // so a highlight may carry over to a store without a link.
                 if (store.link.Length > 0)
                 {
                     this.View.BackgroundColor = Color.FromHex("FFA726");

@@ -49,7 +49,10 @@ namespace Myapp.Tests
         {
             var folder = Harness.NewFolder();
             var phone = Harness.Start(out _, folder);
-            var screen = phone.Type("tap 2", "tap 1");
+            var screen = phone.Type("tap 2", "tap 1", "No");
+            Assert.DoesNotContain("Updating...", screen);
+            Assert.Contains("1. Pengetahuan Umum 1", screen);
+            screen = phone.Do("tap 1");
             Assert.Contains("ALERT Download?", screen);
             Assert.False(File.Exists(Path.Combine(folder, "polripu1.tar.gz")));
 
@@ -59,7 +62,10 @@ namespace Myapp.Tests
             Assert.True(File.Exists(Path.Combine(folder, "polripu1", "polripu104.png")));
 
             phone.Type("press Selesai", "OK", "back");
-            screen = phone.Type("tap 2", "OK", "tap 1");
+            screen = phone.Do("tap 2");
+            Assert.DoesNotContain("ALERT", screen);
+            Assert.Contains("1. Pengetahuan Umum 1", screen);
+            screen = phone.Do("tap 1");
             Assert.DoesNotContain("ALERT", screen);
             Assert.Contains("Soal 1/4", screen);
         }

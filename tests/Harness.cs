@@ -60,10 +60,7 @@ namespace Myapp.Tests
         /// <summary>From the first screen, opens an exam of a package, downloading its archive.</summary>
         public static string OpenExam(this Phone phone, int package, int exam)
         {
-            // A package opened before finds no newer exams on the server, and says so.
-            if (phone.Do("tap " + package).Contains("ALERT Data Kosong"))
-                phone.Do("OK");
-            return phone.Type("tap " + exam, "Yes");
+            return phone.Type("tap " + package, "tap " + exam, "Yes");
         }
     }
 }

@@ -12,10 +12,13 @@ namespace Myapp.Tests
         public void Study_mode_shows_each_question_once_in_a_new_order_with_the_right_answer_blue()
         {
             var phone = Harness.Start(out _);
-            // The start fetched every package already, so the study list finds none newer.
-            var screen = phone.Type("press Belajar Soal", "OK");
+            // The start fetched every package already: the study list finds none newer, and lists them.
+            var screen = phone.Do("press Belajar Soal");
             Assert.Contains("=== Paket Belajar ===", screen);
-            screen = phone.OpenExam(1, 1);
+            Assert.DoesNotContain("ALERT", screen);
+            screen = phone.Type("tap 1", "tap 1", "No");
+            Assert.DoesNotContain("Updating...", screen);
+            screen = phone.Type("tap 1", "Yes");
             Assert.DoesNotContain("[Daftar]", screen);
 
             // Right letters of tpa1 by image: 01 B, 02 D, 03 A, 04 C.
@@ -70,6 +73,7 @@ namespace Myapp.Tests
             Assert.Contains("1:0:0", screen);
             Assert.Contains("polripu101.png", screen);
             Assert.Contains("=== Pencarian ===", phone.Type("press Selesai", "OK", "back"));
+            Assert.Contains("=== Paket Tryout POLRI ===", phone.Do("tap 1"));
         }
 
         [Fact]

@@ -36,11 +36,15 @@ namespace Myapp.Tests
         }
 
         [Fact]
-        public void Started_again_without_the_server_the_cached_packages_still_list()
+        public void Started_again_the_cached_packages_list_with_no_alert_with_or_without_the_server()
         {
             var folder = Harness.NewFolder();
             Harness.Start(out _, folder).Do("tap 2");
-            Harness.Start(out var screen, folder, serverUp: false);
+            // Nothing newer on the server: the cache lists, and no "Data Kosong" says otherwise.
+            Harness.Start(out var screen, folder);
+            Assert.Contains("2. Paket Tryout POLRI", screen);
+            Assert.DoesNotContain("ALERT", screen);
+            Harness.Start(out screen, folder, serverUp: false);
             Assert.Contains("1. Paket Tryout TNI", screen);
             Assert.Contains("2. Paket Tryout POLRI", screen);
             Assert.DoesNotContain("ALERT", screen);
