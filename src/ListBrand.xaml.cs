@@ -117,7 +117,7 @@ namespace Myapp
                         DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
 
@@ -135,10 +135,10 @@ namespace Myapp
         {
             Myapp.Helpers.Settings.ShowMe = false;
             Brand store = (Brand)e.SelectedItem;
-            Page page_temp = new ListGadget();
-            (page_temp as ListGadget).BindingContext = store;
+            var page = new ListGadget();
+            page.BindingContext = store;
 
-            Navigation.PushAsync(page_temp);
+            Navigation.PushAsync(page);
         }
 
         void Search1_SearchButtonPressed(object sender, EventArgs e)

@@ -127,7 +127,7 @@ namespace Myapp
                 // stored or new.
                 if (dummy.Count() < 1)
                {
-                            var x = DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
+                            DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                         
                     }
                     }

@@ -179,7 +179,7 @@ namespace Myapp
                     List1.ItemsSource = dummy;
                     if (dummy.Count() < 1)
                     {
-                        var a = DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
+                        DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
                 }
                 catch (Exception)
@@ -201,7 +201,6 @@ namespace Myapp
             labelLoading.Text = "Updating...";
             stackLoading.IsVisible = true;
             var op = await webservice.GetStoreJsonAsync(url);
-            int count = 0;
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
@@ -209,7 +208,6 @@ namespace Myapp
                     foreach (var item in op)
                     {
                         App.StoreDatabase.SaveItem(item);
-                        count++;
                     }
                     GetFile(foldername);
                 }
@@ -245,11 +243,11 @@ namespace Myapp
                         stackLoading.IsVisible = true;
                         if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.WinPhone)
                         {
-                            bool status = await webservice.DownloadAsync(foldername2, new Message(foldername));
+                            await webservice.DownloadAsync(foldername2, new Message(foldername));
                         }
                         else
                         {
-                            bool status = await webservice.DownloadAsync(foldername2);
+                            await webservice.DownloadAsync(foldername2);
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 {
@@ -291,7 +289,7 @@ namespace Myapp
                 var webservice = new StoreWebservice();
                 labelLoading.Text = "Loading...";
                 stackLoading.IsVisible = true;
-                bool status = await webservice.ExtractAsync(foldername2);
+                await webservice.ExtractAsync(foldername2);
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     CallStore();

@@ -205,8 +205,6 @@ namespace Myapp
             stackLoading.IsVisible = true;
 
             var storeList = await dummy.GetStoreJsonAsync(url);
-            // Counted but never read.
-            int count = 0;
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
@@ -214,7 +212,6 @@ namespace Myapp
                     foreach (var item in storeList)
                     {
                         App.StoreDatabase.SaveItem(item);
-                        count++;
                     }
 
                     // The archive step runs only after every store row has been saved, and is
@@ -263,13 +260,13 @@ namespace Myapp
                         {
                             // On Android and Windows Phone, unpacking does not run here; it waits
                             // for the "Status" message sent through the Message passed in.
-                            bool back1 = await webservice.DownloadAsync(newfilename, new Message(foldername));
+                            await webservice.DownloadAsync(newfilename, new Message(foldername));
                         }
                         else
                         {
                             // On other platforms the wait is over once the download returns, so
                             // unpacking starts right away.
-                            bool back2 = await webservice.DownloadAsync(newfilename);
+                            await webservice.DownloadAsync(newfilename);
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 ExtFile(foldername);
@@ -295,11 +292,6 @@ namespace Myapp
 
         }
 
-        void lz()
-        {
-            CallStore();
-        }
-
         private async void ExtFile(string foldername)
         {
             string newfoldername = foldername + "/";
@@ -313,10 +305,10 @@ namespace Myapp
                 stackLoading.IsVisible = true;
                 // The result is ignored; the detail view opens once the extraction call returns,
                 // whatever its outcome.
-                bool dummy = await webservice.ExtractAsync(newfilename);
+                await webservice.ExtractAsync(newfilename);
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    lz();
+                    CallStore();
                 });
          
             }

@@ -82,7 +82,7 @@ namespace Myapp
                         DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
 
@@ -98,9 +98,9 @@ namespace Myapp
             // Stops the leave-page ad from firing when navigating forward to the package's exam list.
             Myapp.Helpers.Settings.ShowMe = false;
             Store store = (Store)e.SelectedItem;
-            Page page_temp = new ListGadget();
-            (page_temp as ListGadget).BindingContext = App.BrandDatabase.GetGroupbyBrandAll().First(t => t.brand == store.brand);
-            Navigation.PushAsync(page_temp);
+            var page = new ListGadget();
+            page.BindingContext = App.BrandDatabase.GetGroupbyBrandAll().First(t => t.brand == store.brand);
+            Navigation.PushAsync(page);
             List1.SelectedItem = null;
         }
 

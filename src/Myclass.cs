@@ -105,20 +105,19 @@ namespace Myapp
 				try{
 					var item = (Other)BindingContext;
 					if (item.gadget.Length > PMultiChange(90)) {
-						Height = (float)PMultiChange(120);
+						Height = PMultiChange(120);
 					} else if (item.gadget.Length > PMultiChange(60)) {
-						Height = (float)PMultiChange(100);
+						Height = PMultiChange(100);
 					} else if (item.gadget.Length > PMultiChange(30)) {
-						Height = (float)PMultiChange(80);
+						Height = PMultiChange(80);
 					} else {
-						Height = (float)PMultiChange(60);
+						Height = PMultiChange(60);
 					}
 				}catch{}
 			}
 		}
 		int PMultiChange(int source)	{
-			int NewData= (int)((float)source * App.PMulti);
-			return NewData;
+			return (int)(source * App.PMulti);
 		}
 	}
 	#endregion

@@ -63,8 +63,7 @@ namespace Myapp {
 		/// Scales a size by App.PMulti and truncates toward zero, for example 70 × 1.5 = 105.
 		/// </summary>
 		int PMultiChange(int source)	{
-			int NewData= (int)((float)source * App.PMulti);
-			return NewData;
+			return (int)(source * App.PMulti);
 		}		
 	}
 
