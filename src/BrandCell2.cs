@@ -76,19 +76,19 @@ namespace Myapp
                 {
                     // Any cast failure or null description throws and the empty catch keeps the
                     // current height.
-                    var note = (Brand)BindingContext;
+                    var item = (Brand)BindingContext;
 
                     // Bands are checked longest first, so a description over the 90 threshold gets
                     // the tallest band and not a smaller one.
-                    if (note.description.Length > PMultiChange(90))
+                    if (item.description.Length > PMultiChange(90))
                     {
                         this.Height = PMultiChange(100);
                     }
-                    else if (note.description.Length > PMultiChange(60))
+                    else if (item.description.Length > PMultiChange(60))
                     {
                         this.Height = PMultiChange(80);
                     }
-                    else if (note.description.Length > PMultiChange(30))
+                    else if (item.description.Length > PMultiChange(30))
                     {
                         this.Height = PMultiChange(60);
                     }

@@ -262,9 +262,9 @@ namespace Myapp
         }
         void Button7_Click(object sender, EventArgs e)
         {
-            ListStore st = new ListStore();
-            st.BindingContext = parentItem;
-            Navigation.PushModalAsync(st);
+            ListStore page = new ListStore();
+            page.BindingContext = parentItem;
+            Navigation.PushModalAsync(page);
         }
         async void Button8_Click(object sender, EventArgs e)
         {

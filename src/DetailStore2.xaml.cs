@@ -57,12 +57,12 @@ namespace Myapp
                     Aspect = Aspect.AspectFit
                 };
 
-				ScrollView storeView = new ScrollView
+				ScrollView scrollView = new ScrollView
 				{
                     Content =new StackLayout { Children = { storeImage } }
 				};
 
-                Layout1.Children.Add(storeView);
+                Layout1.Children.Add(scrollView);
 			}
 			else
 			{ 
@@ -376,7 +376,7 @@ namespace Myapp
 			{
 				// Non-Windows Phone platforms get an HTML page that centres the image at width
 				// wItem. Windows Phone sets the native Image source directly.
-				var temp = "<html><body><center><img src='" + imageuri + "' width='" + wItem + "' style='vertical-align:text-top;' /></center></body></html>";
+				var htmlstr = "<html><body><center><img src='" + imageuri + "' width='" + wItem + "' style='vertical-align:text-top;' /></center></body></html>";
 
 				if (Device.OS == TargetPlatform.WinPhone)
                 {
@@ -384,7 +384,7 @@ namespace Myapp
 				}
 				else
 				{
-					imgView.Source = new HtmlWebViewSource { Html = temp };
+					imgView.Source = new HtmlWebViewSource { Html = htmlstr };
 				}
             }
 			catch (Exception)

@@ -68,12 +68,12 @@ namespace Myapp
             // Only the first of the two columns is filled; the second column just holds space.
             logoGrid.Children.Add(markLbl, 0, 0);
 
-            var dummy = new StackLayout { Padding = new Thickness(5, 5, 5, 5) };
+            var layout = new StackLayout { Padding = new Thickness(5, 5, 5, 5) };
 
-            dummy.Children.Add(nameLbl);
-            dummy.Children.Add(logoGrid);
+            layout.Children.Add(nameLbl);
+            layout.Children.Add(logoGrid);
 
-            View = dummy;
+            View = layout;
 
         }
 
@@ -87,18 +87,18 @@ namespace Myapp
             {
                 try
                 {
-                    Gadget dummy = (Gadget)BindingContext;
+                    Gadget item = (Gadget)BindingContext;
                     // The length thresholds are scaled too, so with factor 1, a description of 100
                     // characters adds 60 + 15 = 75.
-                    if (dummy.description.Length > PMultiChange(120))
+                    if (item.description.Length > PMultiChange(120))
                     {
                         Height = Height + PMultiChange(75);
                     }
-                    else if (dummy.description.Length > PMultiChange(80))
+                    else if (item.description.Length > PMultiChange(80))
                     {
                         Height = Height + PMultiChange(60);
                     }
-                    else if (dummy.description.Length > PMultiChange(40))
+                    else if (item.description.Length > PMultiChange(40))
                     {
                         Height = Height + PMultiChange(45);
                     }

@@ -10,7 +10,7 @@ namespace Myapp
 {
     public partial class ListBrand : ContentPage
     {
-        IEnumerable<Brand> dummy;
+        IEnumerable<Brand> items;
         /// <summary>
         /// Fixed RowHeight is set only on Android; other platforms size rows from the cell's own
         /// Height.
@@ -20,8 +20,8 @@ namespace Myapp
             InitializeComponent();
             Title = "Paket Tryout";
 
-            DataTemplate m = new DataTemplate(typeof(BrandCell));
-            List1.ItemTemplate = m;
+            DataTemplate cell = new DataTemplate(typeof(BrandCell));
+            List1.ItemTemplate = cell;
 
             List1.HasUnevenRows = true;
             if (Device.OS == TargetPlatform.Android)
@@ -72,8 +72,8 @@ namespace Myapp
             GASConnect.Track_App_Page("tryoutpolri.ListBrand");
             // Reloads from the local database each time the page reappears so the list and the
             // filter source match the cache.
-            dummy = App.BrandDatabase.GetGroupbyBrandAll();
-            List1.ItemsSource = dummy;
+            items = App.BrandDatabase.GetGroupbyBrandAll();
+            List1.ItemsSource = items;
         }
         protected override void OnDisappearing()
         {
@@ -88,10 +88,10 @@ namespace Myapp
         /// </summary>
         async void GetBrand(String url)
         {
-            BrandWebservice bl = new BrandWebservice();
+            BrandWebservice webservice = new BrandWebservice();
             Indi2.IsRunning = true; Indi2.IsVisible = true;
 
-            Brand[] result = await bl.GetBrandJsonAsync(url);
+            Brand[] result = await webservice.GetBrandJsonAsync(url);
             
             // The UI and database work is marshalled to the main thread. If the result is null the
             // foreach throws, the exception is swallowed and only the spinner is hidden.
@@ -100,19 +100,19 @@ namespace Myapp
                 try
                 {
 
-                    foreach (Brand bri in result)
+                    foreach (Brand item in result)
                     {
-                        App.BrandDatabase.SaveItem(bri);
+                        App.BrandDatabase.SaveItem(item);
 
                     }
                     // The list shows the whole grouped cache, not just this batch, so an empty
                     // incremental fetch still leaves earlier rows visible.
-                    dummy = App.BrandDatabase.GetGroupbyBrandAll();
-                    List1.ItemsSource = dummy;
+                    items = App.BrandDatabase.GetGroupbyBrandAll();
+                    List1.ItemsSource = items;
 
                     // The alert shows only when nothing is listed, not when an incremental
                     // result is empty (nothing newer than the stamp) while cached data is listed.
-                    if (dummy.Count() < 1)
+                    if (items.Count() < 1)
                     {
                         DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
@@ -134,9 +134,9 @@ namespace Myapp
         void List1_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             Myapp.Helpers.Settings.ShowMe = false;
-            Brand store = (Brand)e.SelectedItem;
+            Brand item = (Brand)e.SelectedItem;
             var page = new ListGadget();
-            page.BindingContext = store;
+            page.BindingContext = item;
 
             Navigation.PushAsync(page);
         }
@@ -151,7 +151,7 @@ namespace Myapp
         void Search1_TextChanged(object sender, TextChangedEventArgs e)
         {
             try {
-                List1.ItemsSource = dummy.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                List1.ItemsSource = items.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
             }
             catch { }
         }
@@ -257,17 +257,17 @@ namespace Myapp
             {
                 try
                 {
-                    Brand itemz = (Brand)BindingContext;
+                    Brand item = (Brand)BindingContext;
                     // The character thresholds are scaled by PMulti as well as the heights.
-                    if (itemz.description.Length > PMultiChange(90))
+                    if (item.description.Length > PMultiChange(90))
                     {
                         this.Height = PMultiChange(100);
                     }
-                    else if (itemz.description.Length > PMultiChange(60))
+                    else if (item.description.Length > PMultiChange(60))
                     {
                         this.Height = PMultiChange(80);
                     }
-                    else if (itemz.description.Length > PMultiChange(30))
+                    else if (item.description.Length > PMultiChange(30))
                     {
                         this.Height = PMultiChange(60);
                     }

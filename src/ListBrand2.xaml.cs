@@ -13,7 +13,7 @@ namespace Myapp
         /// Last full list loaded from the database; search filters this copy rather than querying
         /// again.
         /// </summary>
-        IEnumerable<Brand> dummy;
+        IEnumerable<Brand> items;
 
         public ListBrand2()
         {
@@ -67,8 +67,8 @@ namespace Myapp
             // on disappearing.
             Helpers.Settings.ShowMe = true;
             GASConnect.Track_App_Page("tryoutpolri.ListBrand2");
-            dummy = App.BrandDatabase.GetGroupbyBrandAll();
-            List1.ItemsSource = dummy;
+            items = App.BrandDatabase.GetGroupbyBrandAll();
+            List1.ItemsSource = items;
         }
         protected override void OnDisappearing()
         {
@@ -95,7 +95,7 @@ namespace Myapp
             {
                 // A null description or null search text throws and is swallowed, leaving the
                 // previous list shown.
-                this.List1.ItemsSource = dummy.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                this.List1.ItemsSource = items.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
 
 
             }
@@ -117,15 +117,15 @@ namespace Myapp
 
                     try
             {
-                foreach (Brand tut in brand_arr)
+                foreach (Brand item in brand_arr)
                 {
-                    App.BrandDatabase.SaveItem(tut);
+                    App.BrandDatabase.SaveItem(item);
                 }
-                dummy = App.BrandDatabase.GetGroupbyBrandAll();
-                List1.ItemsSource = dummy;
+                items = App.BrandDatabase.GetGroupbyBrandAll();
+                List1.ItemsSource = items;
                 // The alert is awaited by no one; it only informs that no packages are listed,
                 // stored or new.
-                if (dummy.Count() < 1)
+                if (items.Count() < 1)
                {
                             DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                         

@@ -13,7 +13,7 @@ namespace Myapp
         /// Full gadget list for the current brand; the search filter always runs against this and
         /// never against the filtered ItemsSource.
         /// </summary>
-        IEnumerable<Gadget> dummy;
+        IEnumerable<Gadget> items;
 
         /// <summary>
         /// Gadget last tapped; CallStore passes it on as the DetailStore binding context.
@@ -76,8 +76,8 @@ namespace Myapp
             // from stamp 0, which means a full sync.
             if (App.GadgetDatabase.GetCount() > 0)
             {
-                int i = App.GadgetDatabase.GetMaxStamp();
-                GetGadget("gadgetq1.php?stamp=" + i);
+                int stamp = App.GadgetDatabase.GetMaxStamp();
+                GetGadget("gadgetq1.php?stamp=" + stamp);
             }
             else
             {
@@ -93,8 +93,8 @@ namespace Myapp
             // the store page.
             Helpers.Settings.ShowMe = true;
 
-            dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
-            List1.ItemsSource = dummy;
+            items = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+            List1.ItemsSource = items;
         }
 
         protected override void OnDisappearing()
@@ -119,8 +119,8 @@ namespace Myapp
             // stored stamp. The concatenated brand and gadget name the data folder and archive.
             if (App.StoreDatabase.GetCountBrand(parentItem.brand, parentItem.gadget) > 0)
             {
-                int i = App.StoreDatabase.GetMaxStampBrand(parentItem.brand, parentItem.gadget);
-                GetStore("storeq1.php?stamp=" + i + "&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
+                int stamp = App.StoreDatabase.GetMaxStampBrand(parentItem.brand, parentItem.gadget);
+                GetStore("storeq1.php?stamp=" + stamp + "&brand=" + parentItem.brand + "&gadget=" + parentItem.gadget, parentItem.brand + parentItem.gadget);
             }
             else
             {
@@ -140,7 +140,7 @@ namespace Myapp
             {
                 // A null or empty search text throws here, and the catch leaves the last list in
                 // place.
-                List1.ItemsSource = dummy.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                List1.ItemsSource = items.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
             }
             catch (Exception)
             { }
@@ -166,18 +166,18 @@ namespace Myapp
             var webservice = new GadgetWebservice();
             Indi2.IsRunning = true;
             Indi2.IsVisible = true;
-            var op = await webservice.GetGadgetJsonAsync(url);
+            var gadgetList = await webservice.GetGadgetJsonAsync(url);
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
                 {
-                    foreach (var item in op)
+                    foreach (var item in gadgetList)
                     {
                         App.GadgetDatabase.SaveItem(item);
                     }
-                    dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
-                    List1.ItemsSource = dummy;
-                    if (dummy.Count() < 1)
+                    items = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+                    List1.ItemsSource = items;
+                    if (items.Count() < 1)
                     {
                         DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                     }
@@ -200,12 +200,12 @@ namespace Myapp
             Indi2.IsVisible = true;
             labelLoading.Text = "Updating...";
             stackLoading.IsVisible = true;
-            var op = await webservice.GetStoreJsonAsync(url);
+            var storeList = await webservice.GetStoreJsonAsync(url);
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
                 {
-                    foreach (var item in op)
+                    foreach (var item in storeList)
                     {
                         App.StoreDatabase.SaveItem(item);
                     }
@@ -225,15 +225,15 @@ namespace Myapp
         async void GetFile(string foldername)
         {
             // The path check needs a trailing separator, which is a backslash on WinPhone.
-            string temp = foldername + "/";
+            string newfoldername = foldername + "/";
             if (Device.OS == TargetPlatform.WinPhone)
             {
-                temp = foldername + "\\";
+                newfoldername = foldername + "\\";
             }
-            string foldername2 = foldername + ".tar.gz";
-            if (DependencyService.Get<IMypath>().CheckFile(temp)) //if file exist
+            string newfilename = foldername + ".tar.gz";
+            if (DependencyService.Get<IMypath>().CheckFile(newfoldername)) //if file exist
             {
-                if (DependencyService.Get<IMypath>().CheckFile(foldername2))
+                if (DependencyService.Get<IMypath>().CheckFile(newfilename))
                 {
                     bool answer = await DisplayAlert("Download?", "Would you like to download tryout data", "Yes", "No");
                     if (answer)
@@ -243,11 +243,11 @@ namespace Myapp
                         stackLoading.IsVisible = true;
                         if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.WinPhone)
                         {
-                            await webservice.DownloadAsync(foldername2, new Message(foldername));
+                            await webservice.DownloadAsync(newfilename, new Message(foldername));
                         }
                         else
                         {
-                            await webservice.DownloadAsync(foldername2);
+                            await webservice.DownloadAsync(newfilename);
                             Device.BeginInvokeOnMainThread(() =>
                             {
                                 {
@@ -278,18 +278,18 @@ namespace Myapp
         /// </summary>
         async void ExtFile(string foldername)
         {
-            string temp = foldername + "/";
+            string newfoldername = foldername + "/";
             if (Device.OS == TargetPlatform.WinPhone)
             {
-                temp = foldername + "\\";
+                newfoldername = foldername + "\\";
             }
-            string foldername2 = foldername + ".tar.gz";
-            if (DependencyService.Get<IMypath>().CheckFile(temp)) //if file exist
+            string newfilename = foldername + ".tar.gz";
+            if (DependencyService.Get<IMypath>().CheckFile(newfoldername)) //if file exist
             {
                 var webservice = new StoreWebservice();
                 labelLoading.Text = "Loading...";
                 stackLoading.IsVisible = true;
-                await webservice.ExtractAsync(foldername2);
+                await webservice.ExtractAsync(newfilename);
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     CallStore();

@@ -9,10 +9,10 @@ namespace Myapp
 	public partial class ListGadget2
 	{
         /// <summary>
-        /// Holds the full brand list last loaded from the database; the search filter always works
+        /// Holds the full exam list last loaded from the database; the search filter always works
         /// from this, not from what is shown.
         /// </summary>
-        IEnumerable<Gadget> dummy;
+        IEnumerable<Gadget> items;
         Gadget parentItem;
         Brand brandItem;
 
@@ -85,8 +85,8 @@ namespace Myapp
             // the detail view covers this page.
             Settings.ShowMe = true;
 
-            dummy = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
-            List1.ItemsSource = dummy;
+            items = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+            List1.ItemsSource = items;
         }
 
         protected override void OnDisappearing()
@@ -140,7 +140,7 @@ namespace Myapp
             {
                 // Filtering is case-insensitive on the description. The exception is dropped,
                 // which also covers the case where the data has not loaded yet.
-                List1.ItemsSource = dummy.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                List1.ItemsSource = items.Where(t => t.description.ToLower().Contains(Search1.Text.ToLower())).ToList();
             }
             catch (Exception)
             {
@@ -153,21 +153,20 @@ namespace Myapp
 
             Settings.ShowMe = false;
             stackLoading.IsVisible = false;
-            // This local hides the dummy field; the field is not touched here.
-            DetailStore2 dummy = new DetailStore2();
-            dummy.BindingContext = parentItem;
+            DetailStore2 pageToGo = new DetailStore2();
+            pageToGo.BindingContext = parentItem;
 
-            Navigation.PushModalAsync(dummy);
+            Navigation.PushModalAsync(pageToGo);
 
         }
 
         private async void GetGadget(string url)
         {
 
-            GadgetWebservice dummy = new GadgetWebservice();
+            GadgetWebservice webservice = new GadgetWebservice();
             Indi2.IsRunning = true; Indi2.IsVisible = true;
 
-            var gadgetList = await dummy.GetGadgetJsonAsync(url);
+            var gadgetList = await webservice.GetGadgetJsonAsync(url);
             // Database saves and list updates run on the UI thread. A failure in them is ignored,
             // but the spinner still stops.
             Device.BeginInvokeOnMainThread(() =>
@@ -178,11 +177,11 @@ namespace Myapp
                         {
                             App.GadgetDatabase.SaveItem(item);
                         }
-                        this.dummy = App.GadgetDatabase.GetItemsBrandAll(this.brandItem.brand);
-                        List1.ItemsSource = this.dummy;
+                        items = App.GadgetDatabase.GetItemsBrandAll(brandItem.brand);
+                        List1.ItemsSource = items;
 
                         // The empty-data alert fires only when no rows are shown.
-                        if (this.dummy.Count() < 1)
+                        if (items.Count() < 1)
                         {
                             DisplayAlert("Data Kosong", "Data tidak ditemukan silahkan mencoba yg lain", "OK");
                         }
@@ -199,12 +198,12 @@ namespace Myapp
         private async void GetStore(string url, string foldername)
         {
 
-            StoreWebservice dummy = new StoreWebservice();
+            StoreWebservice webservice = new StoreWebservice();
             Indi2.IsRunning = true; Indi2.IsVisible = true;
             labelLoading.Text = "Updating...";
             stackLoading.IsVisible = true;
 
-            var storeList = await dummy.GetStoreJsonAsync(url);
+            var storeList = await webservice.GetStoreJsonAsync(url);
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
@@ -245,12 +244,12 @@ namespace Myapp
                 // name as well.
                 if (DependencyService.Get<IMypath>().CheckFile(newfilename))
                 {
-                    bool back = await DisplayAlert("Download?",
+                    bool answer = await DisplayAlert("Download?",
                     "Would you like to download tryout data",
                     "Yes",
                     "No");
 
-                    if (back == true)
+                    if (answer == true)
                     {
 
                         StoreWebservice webservice = new StoreWebservice();

@@ -8,7 +8,7 @@ namespace Myapp
 {
     public partial class ListPesult : ContentPage
     {
-        IEnumerable<Pesult> dummy;
+        IEnumerable<Pesult> items;
 
         public ListPesult()
         {
@@ -51,12 +51,12 @@ namespace Myapp
 
             // Loaded once, in the constructor. OnAppearing rebinds this same snapshot, so scores
             // saved later show only after the page is created again.
-            dummy = App.PesultDatabase.GetItemsAllDescription();
+            items = App.PesultDatabase.GetItemsAllDescription();
         }
 		protected override void OnAppearing()
 		{
             base.OnAppearing();
-            List1.ItemsSource = dummy; 
+            List1.ItemsSource = items; 
             GASConnect.Track_App_Page("tryoutpolri.ListPesult");
         }
 
@@ -75,7 +75,7 @@ namespace Myapp
                 // Case-insensitive match on custom1. Empty search text matches every row and
                 // restores the full list. Any exception is swallowed, leaving the previous list
                 // shown.
-                List1.ItemsSource = dummy.Where(t => t.custom1.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                List1.ItemsSource = items.Where(t => t.custom1.ToLower().Contains(Search1.Text.ToLower())).ToList();
 			}
 			catch (Exception) { }
 		}

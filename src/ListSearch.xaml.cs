@@ -8,7 +8,7 @@ namespace Myapp
 {
     public partial class ListSearch : ContentPage
     {
-        IEnumerable<Store> dummy;
+        IEnumerable<Store> items;
         
         public ListSearch()
         {
@@ -16,8 +16,8 @@ namespace Myapp
             Title = "Pencarian";
 
             // Android rows are fixed at 90 scaled, taller than the brand list's 70.
-            DataTemplate m = new DataTemplate(typeof(StoreCell));
-            List1.ItemTemplate = m;
+            DataTemplate cell = new DataTemplate(typeof(StoreCell));
+            List1.ItemTemplate = cell;
 
             List1.HasUnevenRows = true;
             if (Device.OS == TargetPlatform.Android)
@@ -64,18 +64,18 @@ namespace Myapp
         /// </summary>
         async void GetStore(String search)
         {
-            StoreWebservice sl = new StoreWebservice();
+            StoreWebservice webservice = new StoreWebservice();
             Indi2.IsRunning = true; Indi2.IsVisible = true;
 
-            Store[] result = await sl.GetStoreJsonAsync("storeq1.php?order=1&gadget=" + System.Net.WebUtility.UrlEncode(search));
+            Store[] result = await webservice.GetStoreJsonAsync("storeq1.php?order=1&gadget=" + System.Net.WebUtility.UrlEncode(search));
             
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
                 {
                     // Unlike the brand list, results replace the list and are not saved locally.
-                    dummy = result;
-                    List1.ItemsSource = dummy;
+                    items = result;
+                    List1.ItemsSource = items;
 
                     if (result.Count() < 1)
                     {
@@ -115,9 +115,9 @@ namespace Myapp
         {
             try
             {
-                // Filters on gadget, case-insensitive; null dummy, Text or gadget throws and the
+                // Filters on gadget, case-insensitive; null items, Text or gadget throws and the
                 // list stays as it was.
-                List1.ItemsSource = dummy.Where(t => t.gadget.ToLower().Contains(Search1.Text.ToLower())).ToList();
+                List1.ItemsSource = items.Where(t => t.gadget.ToLower().Contains(Search1.Text.ToLower())).ToList();
             }
             catch { }
         }

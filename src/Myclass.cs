@@ -64,10 +64,10 @@ namespace Myapp
 			};
 			lblDetail.SetBinding (Label.TextProperty, "gadget");				
 
-			var rightImage = new Image ();
-			rightImage.WidthRequest = App.MenuW1;
-			rightImage.HeightRequest = App.MenuW1;
-			rightImage.SetBinding (Image.SourceProperty, "image");
+			var iconImage = new Image ();
+			iconImage.WidthRequest = App.MenuW1;
+			iconImage.HeightRequest = App.MenuW1;
+			iconImage.SetBinding (Image.SourceProperty, "image");
 
 			var view = new Grid {
 				Padding = new Thickness (5, Device.OnPlatform<int> (0, 0, 5), 5, Device.OnPlatform<int> (0, 0, 5)),
@@ -84,7 +84,7 @@ namespace Myapp
 			};
 
 			var leftImageLayout = new StackLayout { Padding = new Thickness (5, 5, 5, 5) };
-			leftImageLayout.Children.Add (rightImage);
+			leftImageLayout.Children.Add (iconImage);
 
 			view.Children.Add (leftImageLayout,0,0);
 			view.Children.Add (lblDetail,1,0);

@@ -111,20 +111,20 @@ namespace Myapp
                 {
                     // A BindingContext that is not a Pesult, or a null gadget, throws here; the
                     // empty catch then leaves the height unchanged.
-                    var note = (Pesult)BindingContext;
+                    var item = (Pesult)BindingContext;
 
                     // Thresholds and heights are both scaled by App.PMulti, so with PMulti 1.5 a
                     // 100-character gadget passes 90*1.5=135? No, so it falls to the 60*1.5=90
                     // band and gets 80*1.5=120.
-                    if (note.gadget.Length > PMultiChange(90))
+                    if (item.gadget.Length > PMultiChange(90))
                     {
                         this.Height = PMultiChange(100);
                     }
-                    else if (note.gadget.Length > PMultiChange(60))
+                    else if (item.gadget.Length > PMultiChange(60))
                     {
                         this.Height = PMultiChange(80);
                     }
-                    else if (note.gadget.Length > PMultiChange(30))
+                    else if (item.gadget.Length > PMultiChange(30))
                     {
                         this.Height = PMultiChange(60);
                     }

@@ -18,7 +18,7 @@ namespace Myapp
 		{
             var client = new HttpClient();
             client.BaseAddress = new Uri("http://quranapi.azurewebsites.net/api/verse/?lang=en");
-            QuoteJson qBook = null;
+            QuoteJson quote = null;
 
             try
             {
@@ -26,12 +26,12 @@ namespace Myapp
                 var response = await client.GetAsync("");
                 var myJson = response.Content.ReadAsStringAsync().Result;
                 
-                qBook = JsonConvert.DeserializeObject<QuoteJson>(myJson, new JsonSerializerSettings
+                quote = JsonConvert.DeserializeObject<QuoteJson>(myJson, new JsonSerializerSettings
 				{
 					NullValueHandling = NullValueHandling.Ignore
 				});
 
-                return qBook;
+                return quote;
             }
             catch (NullReferenceException)
             {
