@@ -146,7 +146,7 @@ namespace Myapp
                 // An interstitial ad is shown on every eighth opening (when ShowAds is 0, 8, 16,
                 // ...) unless the purchase setting contains "Buy". The counter advances on every
                 // non-purchased opening.
-                if (Helpers.Settings.ShowAds % 8 == 0)
+                if (Helpers.Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

@@ -154,7 +154,7 @@ namespace Myapp
             {
                 // Shares the one-in-eight ad counter with the other pages, so opening any of them
                 // advances it.
-                if (Settings.ShowAds % 8 == 0)
+                if (Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

@@ -44,7 +44,7 @@ namespace Myapp
             {
                 // The ad shows when the counter is a multiple of 8 before incrementing: on the
                 // 1st, 9th, 17th page opened, counting from zero.
-                if (Myapp.Helpers.Settings.ShowAds % 8 == 0)
+                if (Myapp.Helpers.Settings.ShowAds % Myconstants.admobinter_mod == 0)
                     DependencyService.Get<IMyadmobinter>().Show();
                 Myapp.Helpers.Settings.ShowAds++;
             }

@@ -41,7 +41,7 @@ namespace Myapp
 
                 // Counter starts the check before incrementing, so the ad shows on visits where
                 // the stored count is 0, 8, 16 and so on.
-                if (Helpers.Settings.ShowAds % 8 == 0)
+                if (Helpers.Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

@@ -48,7 +48,7 @@ namespace Myapp
             {
                 // With the counter taken modulo 8, an ad shows on the first visit and then on
                 // every eighth, e.g. at values 0, 8 and 16.
-                if (Myapp.Helpers.Settings.ShowAds % 8 == 0)
+                if (Myapp.Helpers.Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

@@ -40,7 +40,7 @@ namespace Myapp
             {
                 // The interstitial shows on the first visit and then every eighth one after it:
                 // counts 0, 8, 16 and so on.
-                if (Settings.ShowAds % 8 == 0)
+                if (Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

@@ -42,7 +42,7 @@ namespace Myapp
                 // One in eight openings shows an interstitial: the ad fires when the counter is a
                 // multiple of 8, and the counter goes up afterwards. A bought app skips both the
                 // ad and the count.
-                if (Settings.ShowAds % 8 == 0)
+                if (Settings.ShowAds % Myconstants.admobinter_mod == 0)
                 {
                     DependencyService.Get<IMyadmobinter>().Show();
                 }

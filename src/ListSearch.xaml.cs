@@ -32,7 +32,7 @@ namespace Myapp
             }
             else
             {
-                if (Myapp.Helpers.Settings.ShowAds % 8 == 0)
+                if (Myapp.Helpers.Settings.ShowAds % Myconstants.admobinter_mod == 0)
                     DependencyService.Get<IMyadmobinter>().Show();
                 Myapp.Helpers.Settings.ShowAds++;
             }

@@ -114,8 +114,8 @@ namespace Myapp
                     var item = (Pesult)BindingContext;
 
                     // Thresholds and heights are both scaled by App.PMulti, so with PMulti 1.5 a
-                    // 100-character gadget passes 90*1.5=135? No, so it falls to the 60*1.5=90
-                    // band and gets 80*1.5=120.
+                    // 100-character gadget is under 90*1.5=135 but over 60*1.5=90, and gets
+                    // 80*1.5=120.
                     if (item.gadget.Length > PMultiChange(90))
                     {
                         this.Height = PMultiChange(100);
